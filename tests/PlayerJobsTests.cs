@@ -34,6 +34,7 @@ public class PlayerJobsTests
 		Assert.Equal(4f, world.Player.transform.position.z - start.z, 3);
 		Assert.True(world.Playing("Run"));
 		Input.SetTouches();
+		World.Frames(1);
 		Stick(0f, 0.4f);
 		start = world.Player.transform.position;
 		World.Frames(10);
