@@ -78,11 +78,9 @@ public class TouchCameraOrbit : MonoBehaviour
                                                     delta.x = -MaxSMoveSpeed;
                                                 }
                                                 h = horozontalSpeed * delta.x;
-                                                // Pitch uses the previous frame's v, so vertical
-                                                // motion lags one drag event behind.
+                                                v = verticalSpeed * delta.y;
                                                 transform.Rotate(-v, 0, 0, Space.Self);
 
-                                                v = verticalSpeed * delta.y;
                                                 // Yaw in world space keeps the orbit around the
                                                 // world up axis regardless of pitch.
                                                 transform.Rotate(0, h, 0, Space.World);
@@ -129,9 +127,9 @@ public class TouchCameraOrbit : MonoBehaviour
                                 delta.x = -MaxSMoveSpeed;
                             }
                             h = horozontalSpeed * delta.x;
+                            v = verticalSpeed * delta.y;
                             transform.Rotate(-v, 0, 0, Space.Self);
 
-                            v = verticalSpeed * delta.y;
                             transform.Rotate(0, h, 0, Space.World);
                         }
                     }

@@ -75,8 +75,9 @@ public class TutorialScript : MonoBehaviour
         Tutorial.SetActive(true);
         //Reset
         AtScreen = 0;
+        TutorialTimer = 0;
         TutorialIsActive = true;
-        // AtScreen is reset before showing screen 1 so a restarted tutorial begins at the start.
+        // AtScreen and the timer are reset so a restarted tutorial begins at the start.
         CloseAllScreens();
         NextTutorialScreen(1);
 	

@@ -97,9 +97,8 @@ public class Waypoint : MonoBehaviour
         Vector3 targetPos = (next.transform.position - transform.position);
         targetPos.y = 0;
         Quaternion rotation = Quaternion.LookRotation(targetPos);
-        // With a factor of 90 times deltaTime the slerp is usually clamped to 1, so the node faces
-        // its successor flat on the ground plane.
-        transform.rotation = Quaternion.Slerp(transform.rotation, rotation, Time.deltaTime * 90f);
+        // The node faces its successor flat on the ground plane.
+        transform.rotation = rotation;
     }
 
 

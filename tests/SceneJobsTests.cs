@@ -33,11 +33,11 @@ public class SceneJobsTests
 		Assert.Equal(20f, rig.transform.eulerAngles.x, 2);
 		Drag(640f, 360f, 10f, -10f);
 		Assert.Equal(4f, rig.transform.eulerAngles.y, 2);
-		Assert.Equal(20f, rig.transform.eulerAngles.x, 2);
-		Drag(640f, 360f, 0f, -3f);
 		Assert.Equal(24f, rig.transform.eulerAngles.x, 2);
+		Drag(640f, 360f, 0f, -3f);
+		Assert.Equal(27f, rig.transform.eulerAngles.x, 2);
 		rig.transform.eulerAngles = new Vector3(86f, 4f, 0f);
-		Drag(640f, 360f, 0f, 0f);
+		Drag(640f, 360f, 0f, -3f);
 		Assert.Equal(88f, rig.transform.eulerAngles.x, 2);
 	}
 
