@@ -47,8 +47,7 @@ public class PlayerMovement : MonoBehaviour {
 	public void EnterGarage()
 	{
 		PlayerPrefs.SetInt("LoadSceneNumber", 1);
-		GameObject AD = GameObject.Find("NGUI_LoadingUP");
-		AD.GetComponent<LoadingScreen>().OpenClose(2);
+		GameObject.Find("NGUI_LoadingUP").GetComponent<LoadingScreen>().OpenClose(2);
 	}
 
 	/// <summary>
