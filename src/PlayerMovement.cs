@@ -32,8 +32,8 @@ public class PlayerMovement : MonoBehaviour {
 	private void Start () {
 		MCS = GameObject.Find("Car").GetComponent<MainCarScript>();
 		Pivot1 = GameObject.Find("Car Camera Rig1").transform.Find("Pivot").gameObject;
-		Pivot2 = GameObject.Find("Car Camera Rig1").transform.Find("Pivot").transform.Find("Pivot").gameObject;
-		CamRig = GameObject.Find("Car Camera Rig1").gameObject;
+		Pivot2 = GameObject.Find("Car Camera Rig1").transform.Find("Pivot").Find("Pivot").gameObject;
+		CamRig = GameObject.Find("Car Camera Rig1");
 
 		moveJoystick = GameObject.Find("Single Joystick").GetComponent<Joystick>();
 		thisTransform = GetComponent<Transform>();

@@ -81,12 +81,12 @@ public class Waypoint : MonoBehaviour
             // last child and wraps to the first, closing the loop.
             if (i == WaypointID +1)
             {
-                next = ParentGO.transform.GetChild(var).transform;
+                next = ParentGO.transform.GetChild(var);
                 break;
             }
             if (var == 0)
             {
-                GO1 = ParentGO.transform.GetChild(var).transform;
+                GO1 = ParentGO.transform.GetChild(var);
             }
             if (var == ParentGO.transform.childCount - 1)
             {
@@ -94,7 +94,7 @@ public class Waypoint : MonoBehaviour
             }
         }
 
-        Vector3 targetPos = (next.transform.position - transform.position);
+        Vector3 targetPos = (next.position - transform.position);
         targetPos.y = 0;
         Quaternion rotation = Quaternion.LookRotation(targetPos);
         // The node faces its successor flat on the ground plane.
