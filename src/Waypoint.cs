@@ -14,13 +14,13 @@ public class Waypoint : MonoBehaviour
     public Transform GO1;
 
     [System.Serializable]
-    public class UIL
+    public class LevelSettings
     {
         public bool ObstacleAvoider;
         public Vector3 avoider;
     }
     [SerializeField]
-    private UIL UseInLevel;
+    private LevelSettings UseInLevel;
 
 
     void Start()
@@ -65,10 +65,10 @@ public class Waypoint : MonoBehaviour
 
 
         //Ai SetUp
-        for (int var = 0; var < ParentGO.transform.childCount; var++) 
+        for (int childIndex = 0; childIndex < ParentGO.transform.childCount; childIndex++) 
         {
             i = 0;
-            string childName = ParentGO.transform.GetChild(var).name;
+            string childName = ParentGO.transform.GetChild(childIndex).name;
             // On failure TryParse leaves i at 0, and the one-digit parse below replaces it.
             if (int.TryParse(childName.Substring(childName.Length - 2), out i))
             {   
@@ -81,14 +81,14 @@ public class Waypoint : MonoBehaviour
             // last child and wraps to the first, closing the loop.
             if (i == WaypointID +1)
             {
-                next = ParentGO.transform.GetChild(var);
+                next = ParentGO.transform.GetChild(childIndex);
                 break;
             }
-            if (var == 0)
+            if (childIndex == 0)
             {
-                GO1 = ParentGO.transform.GetChild(var);
+                GO1 = ParentGO.transform.GetChild(childIndex);
             }
-            if (var == ParentGO.transform.childCount - 1)
+            if (childIndex == ParentGO.transform.childCount - 1)
             {
                 next = GO1;
             }

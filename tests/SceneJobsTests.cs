@@ -119,7 +119,7 @@ public class SceneJobsTests
 	public void WaypointStartCopiesItsLevelSettings()
 	{
 		Waypoint waypoint = new GameObject("WP1", typeof(Waypoint)).GetComponent<Waypoint>();
-		Waypoint.UIL settings = (Waypoint.UIL)typeof(Waypoint).GetField("UseInLevel", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(waypoint);
+		Waypoint.LevelSettings settings = (Waypoint.LevelSettings)typeof(Waypoint).GetField("UseInLevel", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(waypoint);
 		settings.ObstacleAvoider = true;
 		settings.avoider = new Vector3(1f, 2f, 3f);
 		World.Frames(1);
