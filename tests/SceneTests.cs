@@ -2,9 +2,9 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-public class SceneJobsTests
+public class SceneTests
 {
-	public SceneJobsTests()
+	public SceneTests()
 	{
 		EngineHost.Reset();
 	}

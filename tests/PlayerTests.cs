@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-public class PlayerJobsTests
+public class PlayerTests
 {
 	readonly World world = new World();
 

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-public class UiJobsTests
+public class UiTests
 {
 	readonly World world = new World();
 
